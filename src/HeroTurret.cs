@@ -1,0 +1,8 @@
+using System.Collections.Generic;using UnityEngine;
+
+/// <summary>
+/// Empty component. It adds no behaviour.
+/// </summary>
+public class HeroTurret : MonoBehaviour
+{
+}
