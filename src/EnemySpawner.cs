@@ -28,16 +28,13 @@ public class EnemySpawner : MonoBehaviour
     private bool isOverTime;
   
     public static EnemySpawner enemySpawner;
-    /// <summary>
-    /// Starts at -1, so the first wave shows as 0 after the increment.
-    /// </summary>
-    int dangqianboshu = -1;
+    int dangqianboshu = 0;
     public Text dangqianboshuText ;
     
 
     void Start()
     {
-
+        enemySpawner = this;
         sb = GetComponent<AudioSource>();
         StartCoroutine("SpawnEnemy");
         
