@@ -90,7 +90,7 @@ public class JobTests
     {
         Start(0);
         var build = Find<BuildManager>();
-        var tile = BuildAndSelect(build.OnLaserSelected, Tile5);
+        var tile = BuildAndSelect(build.OnLaserSelected, Tile9);
         Assert.True(build.upgradeCanvas.activeInHierarchy);
         Assert.Equal(tile.transform.position, build.upgradeCanvas.transform.position);
         Assert.Equal("↑60", Label("UpgradePrice"));
@@ -99,7 +99,8 @@ public class JobTests
         Assert.Equal("下级属性： 攻击：30 范围：15 速度：即时", Label("NextStats"));
 
         build.OnDestoryButtonDown();
-        BuildAndSelect(build.OnStanderSelected, Tile5);
+        Engine.Frame(Step);
+        BuildAndSelect(build.OnStanderSelected, Tile9);
         Assert.Equal("当前属性： 攻击：20 范围：14 速度：1", Label("Stats"));
     }
 
