@@ -8,7 +8,7 @@ using UnityEngine.UI;
 static class Game
 {
     public const float Step = 0.02f;
-    // Screen points of tiles 5 (the centre, out of the enemies' reach) and 9 (a corner by the path).
+    // Screen points of tiles 5 (the centre, farthest from the path) and 9 (a corner by the path).
     public static readonly Vector3 Tile5 = new Vector3(400, 302, 0), Tile9 = new Vector3(464, 247, 0);
 
     public static void Menu()

@@ -48,7 +48,7 @@ namespace UnityEngine
                 behaviour.awoken = true;
                 Call(behaviour, "Awake");
             }
-            foreach (var behaviour in Behaviours().Where(b => !b.started))
+            foreach (var behaviour in Behaviours().Where(b => b.awoken && !b.started))
             {
                 behaviour.started = true;
                 Call(behaviour, "Start");
