@@ -34,6 +34,7 @@ public class EnemySpawner : MonoBehaviour
 
     void Start()
     {
+
         enemySpawner = this;
         sb = GetComponent<AudioSource>();
         StartCoroutine("SpawnEnemy");
