@@ -379,10 +379,10 @@ public class  BuildManager : MonoBehaviour
         {
             ChangerMonay(-selectedMapCube.turretData.cost9Upgada);
             selectedMapCube.Upgrade8Turret();
-            StartCoroutine(HideUpgradeUI());
+            StartCoroutine("HideUpgradeUI");
 
         }
-        else
+        else if (selectedMapCube.UpgradeLevel == 8)
         {
             moneyAnimator.SetTrigger("flicker");
         }
@@ -392,9 +392,9 @@ public class  BuildManager : MonoBehaviour
             
             ChangerMonay(-selectedMapCube.turretData.cost8Upgada);
             selectedMapCube.Upgrade7Turret();
-            StartCoroutine(HideUpgradeUI());
+            StartCoroutine("HideUpgradeUI");
         }
-        else
+        else if (selectedMapCube.UpgradeLevel == 7)
         {
             moneyAnimator.SetTrigger("flicker");
         }
@@ -404,9 +404,9 @@ public class  BuildManager : MonoBehaviour
             
             ChangerMonay(-selectedMapCube.turretData.cost7Upgada);
             selectedMapCube.Upgrade6Turret();
-            StartCoroutine(HideUpgradeUI());
+            StartCoroutine("HideUpgradeUI");
         }
-        else
+        else if (selectedMapCube.UpgradeLevel == 6)
         {
             moneyAnimator.SetTrigger("flicker");
         }
@@ -415,9 +415,9 @@ public class  BuildManager : MonoBehaviour
         {
             ChangerMonay(-selectedMapCube.turretData.cost6Upgada);
             selectedMapCube.Upgrade5Turret();
-            StartCoroutine(HideUpgradeUI());
+            StartCoroutine("HideUpgradeUI");
         }
-        else
+        else if (selectedMapCube.UpgradeLevel == 5)
         {
             moneyAnimator.SetTrigger("flicker");
         }
@@ -426,9 +426,9 @@ public class  BuildManager : MonoBehaviour
         {
             ChangerMonay(-selectedMapCube.turretData.cost5Upgada);
             selectedMapCube.Upgrade4Turret();
-            StartCoroutine(HideUpgradeUI());
+            StartCoroutine("HideUpgradeUI");
         }
-        else
+        else if (selectedMapCube.UpgradeLevel == 4)
         {
             moneyAnimator.SetTrigger("flicker");
         }
@@ -437,10 +437,10 @@ public class  BuildManager : MonoBehaviour
         {
             ChangerMonay(-selectedMapCube.turretData.cost4Upgada);
             selectedMapCube.Upgrade3Turret();
-            StartCoroutine(HideUpgradeUI());
+            StartCoroutine("HideUpgradeUI");
 
         }
-        else
+        else if (selectedMapCube.UpgradeLevel == 3)
         {
             moneyAnimator.SetTrigger("flicker");
         }
@@ -451,10 +451,10 @@ public class  BuildManager : MonoBehaviour
             {
                 ChangerMonay(-selectedMapCube.turretData.cost3Upgada);
                 selectedMapCube.Upgrade2Turret();
-            StartCoroutine(HideUpgradeUI());
+            StartCoroutine("HideUpgradeUI");
 
             }
-            else
+            else if (selectedMapCube.UpgradeLevel == 2)
             {
                 moneyAnimator.SetTrigger("flicker");
             }
@@ -465,10 +465,10 @@ public class  BuildManager : MonoBehaviour
         {
             ChangerMonay(-selectedMapCube.turretData.cost2Upgada);
             selectedMapCube.Upgrade1Turret();
-            StartCoroutine(HideUpgradeUI());
+            StartCoroutine("HideUpgradeUI");
 
         }
-        else
+        else if (selectedMapCube.UpgradeLevel == 1)
         {
             moneyAnimator.SetTrigger("flicker");
         }
@@ -478,10 +478,10 @@ public class  BuildManager : MonoBehaviour
         {
             ChangerMonay(-selectedMapCube.turretData.cost1Upgade);
             selectedMapCube.UpgradeTurret();
-            StartCoroutine(HideUpgradeUI());
+            StartCoroutine("HideUpgradeUI");
 
         }
-        else
+        else if (selectedMapCube.UpgradeLevel == 0)
         {
             moneyAnimator.SetTrigger("flicker");
         }
@@ -540,6 +540,6 @@ public class  BuildManager : MonoBehaviour
         // The refund is read before DestroyTurrct, so the level and data come from the turret
         // being sold.
         selectedMapCube.DestroyTurrct();
-        StartCoroutine(HideUpgradeUI());
+        StartCoroutine("HideUpgradeUI");
     }
 }

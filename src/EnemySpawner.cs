@@ -82,10 +82,12 @@ public class EnemySpawner : MonoBehaviour
         
         daojishi();
 
-        // The wait is fixed at 100 s, separate from overTimes. The result is checked once: a win
-        // needs time left and no living enemies. If enemies remain with time left, nothing is
-        // decided here.
-        yield return new WaitForSeconds(100);
+        // The countdown runs until no enemy is alive or overTimes has run out. A win needs time
+        // left and no living enemies.
+        while (overTimes > 0 && countEnemyAlive > 0)
+        {
+            yield return null;
+        }
         if (overTimes > 0)
         {
             if (countEnemyAlive <= 0)
@@ -116,13 +118,12 @@ public class EnemySpawner : MonoBehaviour
             overTimes = 0;
         }
 
-        // One second is counted each time the timer passes 1 s, and the timer then restarts from
-        // 0.
+        // One second is counted each time the timer passes 1 s, and the time past it is kept.
         timer += Time.deltaTime;
         if (timer >= 1f)
         {
             Seconds++;
-            timer = 0;
+            timer -= 1f;
         }
         if (Seconds >= 60)
         {

@@ -37,7 +37,7 @@ public class Turret : MonoBehaviour {
 
 
     //储存敌人
-    public static List<GameObject> enemys = new List<GameObject>();
+    public List<GameObject> enemys = new List<GameObject>();
 
     private void OnTriggerEnter(Collider col)
     {
@@ -69,6 +69,8 @@ public class Turret : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
+        // Entries of enemies destroyed inside the trigger are dropped before any entry is read.
+        UpdateEnemys();
         if (enemys.Count > 0)
         {
             if (enemys[0]!=null)
@@ -109,8 +111,6 @@ public class Turret : MonoBehaviour {
                 {
                     laserRenderer.enabled = true;
                 }
-                // Only the first entry is checked for null here, so null entries further down the
-                // list stay until the next clean-up.
                 if (enemys[0] == null)
                 {
                     UpdateEnemys();
@@ -154,8 +154,8 @@ public class Turret : MonoBehaviour {
     
     /// <summary>
     /// Fires one volley. The number of bullets depends on the GameObject tag: Missile fires 2,
-    /// Missile1 through Missile9 fire 3 to 11, Stand fires 1, and FuTou fires 100. Bullet i targets
-    /// enemies[i], so the list must hold at least that many non-null entries or the index throws.
+    /// Missile1 through Missile9 fire 3 to 11, Stand fires 1, and FuTou fires one per enemy. Bullet
+    /// i targets enemies[i]; with fewer enemies than bullets the targets start again from the first.
     /// </summary>
     void Attack()
     {
@@ -170,7 +170,7 @@ public class Turret : MonoBehaviour {
             GameObject bullet = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             GameObject bullet1 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             bullet.GetComponent<Bullct>().SetTarget(enemys[0].transform);
-            bullet1.GetComponent<Bullct>().SetTarget(enemys[1].transform);
+            bullet1.GetComponent<Bullct>().SetTarget(enemys[1 % enemys.Count].transform);
         }
         //辽加农炮
         if (tag == "Missile1")
@@ -179,8 +179,8 @@ public class Turret : MonoBehaviour {
             GameObject bullet1 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             GameObject bullet2 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             bullet.GetComponent<Bullct>().SetTarget(enemys[0].transform);
-            bullet1.GetComponent<Bullct>().SetTarget(enemys[1].transform);
-            bullet2.GetComponent<Bullct>().SetTarget(enemys[2].transform);
+            bullet1.GetComponent<Bullct>().SetTarget(enemys[1 % enemys.Count].transform);
+            bullet2.GetComponent<Bullct>().SetTarget(enemys[2 % enemys.Count].transform);
         }
         //吸血Vlastyder
         if (tag == "Missile2")
@@ -190,9 +190,9 @@ public class Turret : MonoBehaviour {
             GameObject bullet3 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             GameObject bullet4 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             bullet1.GetComponent<Bullct>().SetTarget(enemys[0].transform);
-            bullet2.GetComponent<Bullct>().SetTarget(enemys[1].transform);
-            bullet3.GetComponent<Bullct>().SetTarget(enemys[2].transform);
-            bullet4.GetComponent<Bullct>().SetTarget(enemys[3].transform);
+            bullet2.GetComponent<Bullct>().SetTarget(enemys[1 % enemys.Count].transform);
+            bullet3.GetComponent<Bullct>().SetTarget(enemys[2 % enemys.Count].transform);
+            bullet4.GetComponent<Bullct>().SetTarget(enemys[3 % enemys.Count].transform);
 
         }
         //三重导弹发射器 saent
@@ -204,10 +204,10 @@ public class Turret : MonoBehaviour {
             GameObject bullet4 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             GameObject bullet5 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             bullet1.GetComponent<Bullct>().SetTarget(enemys[0].transform);
-            bullet2.GetComponent<Bullct>().SetTarget(enemys[1].transform);
-            bullet3.GetComponent<Bullct>().SetTarget(enemys[2].transform);
-            bullet4.GetComponent<Bullct>().SetTarget(enemys[3].transform);
-            bullet5.GetComponent<Bullct>().SetTarget(enemys[4].transform);
+            bullet2.GetComponent<Bullct>().SetTarget(enemys[1 % enemys.Count].transform);
+            bullet3.GetComponent<Bullct>().SetTarget(enemys[2 % enemys.Count].transform);
+            bullet4.GetComponent<Bullct>().SetTarget(enemys[3 % enemys.Count].transform);
+            bullet5.GetComponent<Bullct>().SetTarget(enemys[4 % enemys.Count].transform);
         }
         //天使死亡导弹Vidc
         if (tag == "Missile4")
@@ -219,13 +219,13 @@ public class Turret : MonoBehaviour {
                GameObject bullet5 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
                GameObject bullet6 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             bullet1.GetComponent<Bullct>().SetTarget(enemys[0].transform);
-            bullet2.GetComponent<Bullct>().SetTarget(enemys[1].transform);
-            bullet3.GetComponent<Bullct>().SetTarget(enemys[2].transform);
-            bullet4.GetComponent<Bullct>().SetTarget(enemys[3].transform);
-            // Bullets 5 and 6 get their targets in swapped order. Each still gets a different
-            // enemy.
-            bullet6.GetComponent<Bullct>().SetTarget(enemys[4].transform);
-            bullet5.GetComponent<Bullct>().SetTarget(enemys[5].transform);
+            bullet2.GetComponent<Bullct>().SetTarget(enemys[1 % enemys.Count].transform);
+            bullet3.GetComponent<Bullct>().SetTarget(enemys[2 % enemys.Count].transform);
+            bullet4.GetComponent<Bullct>().SetTarget(enemys[3 % enemys.Count].transform);
+            // Bullets 5 and 6 get their targets in swapped order. With enough enemies each still
+            // gets a different one.
+            bullet6.GetComponent<Bullct>().SetTarget(enemys[4 % enemys.Count].transform);
+            bullet5.GetComponent<Bullct>().SetTarget(enemys[5 % enemys.Count].transform);
 
         }
 
@@ -239,12 +239,12 @@ public class Turret : MonoBehaviour {
             GameObject bullet5 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             GameObject bullet6 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             GameObject bullet7 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
-            bullet7.GetComponent<Bullct>().SetTarget(enemys[6].transform);
-            bullet6.GetComponent<Bullct>().SetTarget(enemys[5].transform);
-            bullet5.GetComponent<Bullct>().SetTarget(enemys[4].transform);
-            bullet4.GetComponent<Bullct>().SetTarget(enemys[3].transform);
-            bullet3.GetComponent<Bullct>().SetTarget(enemys[2].transform);
-            bullet2.GetComponent<Bullct>().SetTarget(enemys[1].transform);
+            bullet7.GetComponent<Bullct>().SetTarget(enemys[6 % enemys.Count].transform);
+            bullet6.GetComponent<Bullct>().SetTarget(enemys[5 % enemys.Count].transform);
+            bullet5.GetComponent<Bullct>().SetTarget(enemys[4 % enemys.Count].transform);
+            bullet4.GetComponent<Bullct>().SetTarget(enemys[3 % enemys.Count].transform);
+            bullet3.GetComponent<Bullct>().SetTarget(enemys[2 % enemys.Count].transform);
+            bullet2.GetComponent<Bullct>().SetTarget(enemys[1 % enemys.Count].transform);
             bullet1.GetComponent<Bullct>().SetTarget(enemys[0].transform);
 
 
@@ -261,13 +261,13 @@ public class Turret : MonoBehaviour {
             GameObject bullet7 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             GameObject bullet8 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             bullet1.GetComponent<Bullct>().SetTarget(enemys[0].transform);
-            bullet2.GetComponent<Bullct>().SetTarget(enemys[1].transform);
-            bullet3.GetComponent<Bullct>().SetTarget(enemys[2].transform);
-            bullet4.GetComponent<Bullct>().SetTarget(enemys[3].transform);
-            bullet5.GetComponent<Bullct>().SetTarget(enemys[4].transform);
-            bullet6.GetComponent<Bullct>().SetTarget(enemys[5].transform);
-            bullet7.GetComponent<Bullct>().SetTarget(enemys[6].transform);
-            bullet8.GetComponent<Bullct>().SetTarget(enemys[7].transform);
+            bullet2.GetComponent<Bullct>().SetTarget(enemys[1 % enemys.Count].transform);
+            bullet3.GetComponent<Bullct>().SetTarget(enemys[2 % enemys.Count].transform);
+            bullet4.GetComponent<Bullct>().SetTarget(enemys[3 % enemys.Count].transform);
+            bullet5.GetComponent<Bullct>().SetTarget(enemys[4 % enemys.Count].transform);
+            bullet6.GetComponent<Bullct>().SetTarget(enemys[5 % enemys.Count].transform);
+            bullet7.GetComponent<Bullct>().SetTarget(enemys[6 % enemys.Count].transform);
+            bullet8.GetComponent<Bullct>().SetTarget(enemys[7 % enemys.Count].transform);
 
         }
         //次元装甲Vensont
@@ -280,17 +280,17 @@ public class Turret : MonoBehaviour {
             GameObject bullet5 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             GameObject bullet6 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             bullet1.GetComponent<Bullct>().SetTarget(enemys[0].transform);
-            bullet2.GetComponent<Bullct>().SetTarget(enemys[1].transform);
-            bullet3.GetComponent<Bullct>().SetTarget(enemys[2].transform);
-            bullet4.GetComponent<Bullct>().SetTarget(enemys[3].transform);
-            bullet5.GetComponent<Bullct>().SetTarget(enemys[4].transform);
-            bullet6.GetComponent<Bullct>().SetTarget(enemys[5].transform);
+            bullet2.GetComponent<Bullct>().SetTarget(enemys[1 % enemys.Count].transform);
+            bullet3.GetComponent<Bullct>().SetTarget(enemys[2 % enemys.Count].transform);
+            bullet4.GetComponent<Bullct>().SetTarget(enemys[3 % enemys.Count].transform);
+            bullet5.GetComponent<Bullct>().SetTarget(enemys[4 % enemys.Count].transform);
+            bullet6.GetComponent<Bullct>().SetTarget(enemys[5 % enemys.Count].transform);
             GameObject bullet7 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
-            bullet7.GetComponent<Bullct>().SetTarget(enemys[6].transform);
+            bullet7.GetComponent<Bullct>().SetTarget(enemys[6 % enemys.Count].transform);
             GameObject bullet8 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
-            bullet8.GetComponent<Bullct>().SetTarget(enemys[7].transform);
+            bullet8.GetComponent<Bullct>().SetTarget(enemys[7 % enemys.Count].transform);
             GameObject bullet9 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
-            bullet9.GetComponent<Bullct>().SetTarget(enemys[8].transform);
+            bullet9.GetComponent<Bullct>().SetTarget(enemys[8 % enemys.Count].transform);
 
         }
         //次元护卫歼Vense
@@ -301,21 +301,21 @@ public class Turret : MonoBehaviour {
             GameObject bullet3 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             GameObject bullet4 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             bullet1.GetComponent<Bullct>().SetTarget(enemys[0].transform);
-            bullet2.GetComponent<Bullct>().SetTarget(enemys[1].transform);
-            bullet3.GetComponent<Bullct>().SetTarget(enemys[2].transform);
-            bullet4.GetComponent<Bullct>().SetTarget(enemys[3].transform);
+            bullet2.GetComponent<Bullct>().SetTarget(enemys[1 % enemys.Count].transform);
+            bullet3.GetComponent<Bullct>().SetTarget(enemys[2 % enemys.Count].transform);
+            bullet4.GetComponent<Bullct>().SetTarget(enemys[3 % enemys.Count].transform);
             GameObject bullet5 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
-            bullet5.GetComponent<Bullct>().SetTarget(enemys[4].transform);
+            bullet5.GetComponent<Bullct>().SetTarget(enemys[4 % enemys.Count].transform);
             GameObject bullet6 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
-            bullet6.GetComponent<Bullct>().SetTarget(enemys[5].transform);
+            bullet6.GetComponent<Bullct>().SetTarget(enemys[5 % enemys.Count].transform);
             GameObject bullet7 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
-            bullet7.GetComponent<Bullct>().SetTarget(enemys[6].transform);
+            bullet7.GetComponent<Bullct>().SetTarget(enemys[6 % enemys.Count].transform);
             GameObject bullet8 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
-            bullet8.GetComponent<Bullct>().SetTarget(enemys[7].transform);
+            bullet8.GetComponent<Bullct>().SetTarget(enemys[7 % enemys.Count].transform);
             GameObject bullet9 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
-            bullet9.GetComponent<Bullct>().SetTarget(enemys[8].transform);
+            bullet9.GetComponent<Bullct>().SetTarget(enemys[8 % enemys.Count].transform);
             GameObject bullet10 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
-            bullet10.GetComponent<Bullct>().SetTarget(enemys[9].transform);
+            bullet10.GetComponent<Bullct>().SetTarget(enemys[9 % enemys.Count].transform);
         }
         //次元护卫舰Vense1
         if (tag == "Missile9")
@@ -332,16 +332,16 @@ public class Turret : MonoBehaviour {
             GameObject bullet10 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             GameObject bullet11 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
             bullet1.GetComponent<Bullct>().SetTarget(enemys[0].transform);
-            bullet2.GetComponent<Bullct>().SetTarget(enemys[1].transform);
-            bullet3.GetComponent<Bullct>().SetTarget(enemys[2].transform);
-            bullet4.GetComponent<Bullct>().SetTarget(enemys[3].transform);
-            bullet5.GetComponent<Bullct>().SetTarget(enemys[4].transform);
-            bullet6.GetComponent<Bullct>().SetTarget(enemys[5].transform);
-            bullet7.GetComponent<Bullct>().SetTarget(enemys[6].transform);
-            bullet8.GetComponent<Bullct>().SetTarget(enemys[7].transform);
-            bullet9.GetComponent<Bullct>().SetTarget(enemys[8].transform);
-            bullet10.GetComponent<Bullct>().SetTarget(enemys[9].transform);
-            bullet11.GetComponent<Bullct>().SetTarget(enemys[10].transform);
+            bullet2.GetComponent<Bullct>().SetTarget(enemys[1 % enemys.Count].transform);
+            bullet3.GetComponent<Bullct>().SetTarget(enemys[2 % enemys.Count].transform);
+            bullet4.GetComponent<Bullct>().SetTarget(enemys[3 % enemys.Count].transform);
+            bullet5.GetComponent<Bullct>().SetTarget(enemys[4 % enemys.Count].transform);
+            bullet6.GetComponent<Bullct>().SetTarget(enemys[5 % enemys.Count].transform);
+            bullet7.GetComponent<Bullct>().SetTarget(enemys[6 % enemys.Count].transform);
+            bullet8.GetComponent<Bullct>().SetTarget(enemys[7 % enemys.Count].transform);
+            bullet9.GetComponent<Bullct>().SetTarget(enemys[8 % enemys.Count].transform);
+            bullet10.GetComponent<Bullct>().SetTarget(enemys[9 % enemys.Count].transform);
+            bullet11.GetComponent<Bullct>().SetTarget(enemys[10 % enemys.Count].transform);
 
         }
         //人形机器人1a
@@ -353,8 +353,7 @@ public class Turret : MonoBehaviour {
         //人形机器人2双枪 读条
         if (tag == "FuTou")
         {
-            // This loop indexes enemies 0 to 99, so it needs 100 entries in the list.
-            for (int i = 0; i < 100; i++)
+            for (int i = 0; i < enemys.Count; i++)
             {
                 GameObject bullet3 = Instantiate(bulletPrefab, Bulletposition.position, Bulletposition.rotation);
                 bullet3.GetComponent<Bullct>().SetTarget(enemys[i].transform);

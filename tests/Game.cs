@@ -21,7 +21,6 @@ static class Game
     // With a count, the scene's waves are one wave of that many enemies, rate seconds apart.
     public static void Start(int count = -1, float rate = 1)
     {
-        Turret.enemys.Clear();
         ScoreRecord.zonggongzuidafenshu = 0;
         Input.axes.Clear();
         Input.mousePosition = default;

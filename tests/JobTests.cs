@@ -116,6 +116,7 @@ public class JobTests
         Assert.Equal("Missile1", tile.turretGo.tag);
         Assert.Single(All<Turret>());
         Assert.Equal("￥70", Label("MoneyText"));
+        Assert.DoesNotContain("flicker", build.moneyAnimator.triggers);
 
         build.OnUpgradeButtonDown();
         build.OnUpgradeButtonDown();
@@ -123,6 +124,7 @@ public class JobTests
         Assert.Equal(2, tile.UpgradeLevel);
         Assert.Equal("Missile2", tile.turretGo.tag);
         Assert.Equal("￥10", Label("MoneyText"));
+        Assert.Contains("flicker", build.moneyAnimator.triggers);
     }
 
     [Fact]
@@ -193,11 +195,13 @@ public class JobTests
     public void Job11_ATurretTurnsToTheFirstEnemyAndFiresItsVolley()
     {
         Start(1);
-        BuildAndSelect(Find<BuildManager>().OnStanderSelected, Tile9);
-        while (Turret.enemys.Count == 0) Engine.Frame(Step);
+        var turret = BuildAndSelect(Find<BuildManager>().OnStanderSelected, Tile9).turretGo.GetComponent<Turret>();
+        Click(Tile5);
+        while (turret.enemys.Count == 0) Engine.Frame(Step);
         Assert.Equal(3, All<Bullct>().Length);
-        var head = Find<Turret>().head;
-        var toEnemy = Turret.enemys[0].transform.position - head.position;
+        Assert.Empty(Find<BuildManager>().mapCube.turretGo.GetComponent<Turret>().enemys);
+        var head = turret.head;
+        var toEnemy = turret.enemys[0].transform.position - head.position;
         toEnemy.y = 0;
         Assert.True(Vector3.Distance(head.rotation * Vector3.forward, toEnemy.normalized) < 0.01f);
     }
@@ -210,9 +214,9 @@ public class JobTests
         var turret = Find<Turret>();
         var enemy = Find<Enemy>();
         Assert.False(turret.laserRenderer.enabled);
-        while (Turret.enemys.Count == 0) Engine.Frame(Step);
+        while (turret.enemys.Count == 0) Engine.Frame(Step);
         int frames = 0;
-        for (; Turret.enemys.Count > 0; frames++)
+        for (; turret.enemys.Count > 0; frames++)
         {
             Assert.True(turret.laserRenderer.enabled);
             Engine.Frame(Step);
@@ -285,24 +289,23 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_AfterTheCountdownNoEnemyAliveWins()
+    public void Job15_KillingTheLastEnemyInTheCountdownWins()
     {
         Start(1);
-        Run(0.04f);
-        Find<Enemy>().TakeDamage(60);
         Run(4.1f);
         Assert.True(Find<EnemySpawner>().overTimes1.activeInHierarchy);
         Assert.False(Find<GameManager>().endPanel.activeInHierarchy);
-        Run(100);
+        Find<Enemy>().TakeDamage(60);
+        Run(0.04f);
         Assert.Equal("游戏胜利", Label("EndText"));
     }
 
     [Fact]
     public void Job15_TheCountdownRunningOutLoses()
     {
-        Start(0);
+        Start(1);
         Find<EnemySpawner>().overTimes = 50;
-        Run(103.1f);
+        Run(54.2f);
         Assert.Equal("游戏失败", Label("EndText"));
     }
 
@@ -386,34 +389,57 @@ public class JobTests
         Start(0);
         var build = Find<BuildManager>();
         build.ChangerMonay(10000);
-        BuildAndSelect(build.OnMissileSelectted, Tile5);
-        for (int i = 0; i < 12; i++) Turret.enemys.Add(EnemyAt(new Vector3(0, 0, 100)));
+        var tile = BuildAndSelect(build.OnMissileSelectted, Tile5);
+        // Five enemies: from level 4 on a volley has more bullets than enemies, and every bullet
+        // still has a target to fly to.
+        var enemies = Enumerable.Range(0, 5).Select(i => EnemyAt(new Vector3(0, 0, 100))).ToArray();
         for (int level = 0; level <= 9; level++)
         {
+            tile.turretGo.GetComponent<Turret>().enemys.AddRange(enemies);
             int before = All<Bullct>().Length;
-            Engine.Frame(Step);
+            Run(0.04f);
             Assert.Equal(level + 2, All<Bullct>().Length - before);
             build.OnUpgradeButtonDown();
         }
 
         Start(0);
-        BuildAndSelect(Find<BuildManager>().OnFuTouSelected, Tile5);
-        for (int i = 0; i < 3; i++) Turret.enemys.Add(EnemyAt(new Vector3(0, 0, 100)));
-        Run(0.04f);
+        tile = BuildAndSelect(Find<BuildManager>().OnFuTouSelected, Tile5);
+        for (int i = 0; i < 3; i++) tile.turretGo.GetComponent<Turret>().enemys.Add(EnemyAt(new Vector3(0, 0, 100)));
+        Engine.Frame(Step);
         Assert.Equal(3, All<Bullct>().Length);
     }
 
     [Fact]
-    public void DestroyedEnemiesAreDroppedFromTheTurretsList()
+    public void DestroyedEnemiesAreDroppedFromTheTurretsListBeforeAnyShot()
     {
+        var errors = new System.IO.StringWriter();
+        var standardError = System.Console.Error;
+        System.Console.SetError(errors);
         Start(0);
-        BuildAndSelect(Find<BuildManager>().OnStanderSelected, Tile5);
+        var build = Find<BuildManager>();
+        var stand = BuildAndSelect(build.OnStanderSelected, Tile5).turretGo.GetComponent<Turret>();
+        var missile = BuildAndSelect(build.OnMissileSelectted, Tile9).turretGo.GetComponent<Turret>();
         var enemies = Enumerable.Range(0, 4).Select(i => EnemyAt(new Vector3(0, 0, 100))).ToArray();
         Object.Destroy(enemies[0]);
         Object.Destroy(enemies[2]);
         Engine.Frame(Step);
-        Turret.enemys.AddRange(enemies);
+        // Only the stand's side shots are due, at a list that starts with a destroyed enemy; the
+        // missile's second bullet is due at one.
+        stand.timer = 0;
+        stand.enemys.AddRange(enemies);
+        missile.enemys.AddRange(new[] { enemies[1], enemies[2] });
+        Run(0.04f);
+        Assert.Equal(new[] { enemies[1], enemies[3] }, stand.enemys);
+        Assert.Equal(4, All<Bullct>().Length);
+        Assert.Null(GameObject.Find("Explosion(Clone)"));
+
+        // The missile's only enemy is destroyed as its next volley is due.
+        Object.Destroy(enemies[1]);
         Engine.Frame(Step);
-        Assert.Equal(new[] { enemies[1], enemies[3] }, Turret.enemys);
+        missile.timer = missile.attckRateTime;
+        Engine.Frame(Step);
+        System.Console.SetError(standardError);
+        Assert.Empty(missile.enemys);
+        Assert.Equal("", errors.ToString());
     }
 }

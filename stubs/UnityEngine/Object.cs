@@ -44,6 +44,9 @@ namespace UnityEngine
                 {
                     object value = field.GetValue(from);
                     if (value is Object o && map.TryGetValue(o, out var counterpart)) value = counterpart;
+                    // A list is copied, as Unity serializes it: the clone gets a list of its own.
+                    if (value is System.Collections.IList list && field.FieldType.IsGenericType)
+                        value = Activator.CreateInstance(field.FieldType, list);
                     field.SetValue(to, value);
                 }
         }
