@@ -96,8 +96,7 @@ public class  BuildManager : MonoBehaviour
             RaycastHit hit;
             // Only colliders on the MapCube layer within 1000 units count. A click anywhere else
             // does nothing.
-            bool isSolider = Physics.Raycast(ray, out hit, 1000, LayerMask.GetMask("MapCube"));
-            if (isSolider)
+            if (Physics.Raycast(ray, out hit, 1000, LayerMask.GetMask("MapCube")))
             {
                 mapCube = hit.collider.GetComponent<MapCube>();
                 //修建普通炮

@@ -23,7 +23,7 @@ public class EnemySpawner : MonoBehaviour
     public Text enemytext,timetext,overTimeText;
     public GameObject enemyNumber;
     public int Hours, Minutes, Seconds;
-    private AudioSource sb;
+    private AudioSource audioSource;
     public GameObject overTime ,goEnemyTime,overTimes1;
     private bool isOverTime;
   
@@ -36,7 +36,7 @@ public class EnemySpawner : MonoBehaviour
     {
 
         enemySpawner = this;
-        sb = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
         StartCoroutine("SpawnEnemy");
         
         overTimeText.text = " " + overTimes;
@@ -64,7 +64,7 @@ public class EnemySpawner : MonoBehaviour
                 Instantiate(wave.enemyPrefab, START.position, Quaternion.identity);
                 countEnemyAlive++;
                 //播放敌人生成倒数第二声音效果
-                sb.Play();
+                audioSource.Play();
                 // Each enemy is followed by a wait of wave.rate seconds, the last one too, before
                 // the waveRate pause between waves.
                 yield return new WaitForSeconds(wave.rate);

@@ -123,9 +123,9 @@ public class Turret : MonoBehaviour {
                     // 30 at 0.02 s per frame deals 0.6 damage per frame.
                     enemys[0].GetComponent<Enemy>().TakeDamage(dmageRate * Time.deltaTime);
                     laserEffect.transform.position = enemys[0].transform.position;
-                    Vector3 ss = transform.position;
-                    ss.y = enemys[0].transform.position.y;
-                    laserEffect.transform.LookAt(ss);
+                    Vector3 turretPosition = transform.position;
+                    turretPosition.y = enemys[0].transform.position.y;
+                    laserEffect.transform.LookAt(turretPosition);
                 }
             }
         }
