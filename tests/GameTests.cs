@@ -1,4 +1,4 @@
-// One test a job of ../shared/JOBS.md, then the rules those jobs rest on.
+// One test for each thing the game does, then the rules those rest on.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -6,10 +6,10 @@ using UnityEngine.EventSystems;
 using Xunit;
 using static Game;
 
-public class JobTests
+public class GameTests
 {
     [Fact]
-    public void Job1_StartAGameFromTheMenuAndExit()
+    public void StartAGameFromTheMenuAndExit()
     {
         EnemySpawner.countEnemyAlive = 7;
         Start();
@@ -24,7 +24,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job2_MenuPanelsFollowTheirButtons()
+    public void MenuPanelsFollowTheirButtons()
     {
         Menu();
         var zero = Find<ZeroPlay>();
@@ -46,7 +46,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job3_TheChosenTypeIsBuiltNext()
+    public void TheChosenTypeIsBuiltNext()
     {
         Start(0);
         var build = Find<BuildManager>();
@@ -63,7 +63,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job4_BuildOnAClickedEmptyTileWithEnoughMoney()
+    public void BuildOnAClickedEmptyTileWithEnoughMoney()
     {
         Start(0);
         var build = Find<BuildManager>();
@@ -86,7 +86,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job5_SelectingATurretShowsItsUpgradePanel()
+    public void SelectingATurretShowsItsUpgradePanel()
     {
         Start(0);
         var build = Find<BuildManager>();
@@ -105,7 +105,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job6_UpgradeOneLevelPerPressWhileMoneyLasts()
+    public void UpgradeOneLevelPerPressWhileMoneyLasts()
     {
         Start(0);
         var build = Find<BuildManager>();
@@ -128,7 +128,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job7_SellEmptiesTheTileAndRefundsTheLevelPrice()
+    public void SellEmptiesTheTileAndRefundsTheLevelPrice()
     {
         Start(0);
         var build = Find<BuildManager>();
@@ -144,7 +144,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job8_AHoveredTileTurnsBlackThenWhite()
+    public void AHoveredTileTurnsBlackThenWhite()
     {
         Start(0);
         Engine.Frame(Step);
@@ -158,7 +158,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job9_WavesSpawnAtStartInTime()
+    public void WavesSpawnAtStartInTime()
     {
         Start();
         var spawner = Find<EnemySpawner>();
@@ -174,7 +174,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_AnEnemyWalksThePointsThenLoopsOneToFour()
+    public void AnEnemyWalksThePointsThenLoopsOneToFour()
     {
         Start(1);
         Run(0.04f);
@@ -192,7 +192,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_ATurretTurnsToTheFirstEnemyAndFiresItsVolley()
+    public void ATurretTurnsToTheFirstEnemyAndFiresItsVolley()
     {
         Start(1);
         var turret = BuildAndSelect(Find<BuildManager>().OnStanderSelected, Tile9).turretGo.GetComponent<Turret>();
@@ -207,7 +207,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_ALaserDamagesPerSecondAndShowsItsBeamOnlyWithAnEnemyInRange()
+    public void ALaserDamagesPerSecondAndShowsItsBeamOnlyWithAnEnemyInRange()
     {
         Start(1);
         BuildAndSelect(Find<BuildManager>().OnLaserSelected, Tile9);
@@ -226,7 +226,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_ABulletHitsItsTargetOrExplodesWhereItIsWithoutOne()
+    public void ABulletHitsItsTargetOrExplodesWhereItIsWithoutOne()
     {
         Start(1);
         Run(0.04f);
@@ -249,7 +249,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_AKilledEnemyPaysOnceAndIsGone()
+    public void AKilledEnemyPaysOnceAndIsGone()
     {
         Start(1);
         Run(0.04f);
@@ -267,7 +267,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_TheHudShowsTimeEnemiesAndTheWarning()
+    public void TheHudShowsTimeEnemiesAndTheWarning()
     {
         Start(0);
         Run(3.1f);
@@ -280,7 +280,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_AHundredAliveLoseAndStopTheWaves()
+    public void AHundredAliveLoseAndStopTheWaves()
     {
         Start(120, 0.01f);
         Run(4);
@@ -289,7 +289,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_KillingTheLastEnemyInTheCountdownWins()
+    public void KillingTheLastEnemyInTheCountdownWins()
     {
         Start(1);
         Run(4.1f);
@@ -301,7 +301,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_TheCountdownRunningOutLoses()
+    public void TheCountdownRunningOutLoses()
     {
         Start(1);
         Find<EnemySpawner>().overTimes = 50;
@@ -310,7 +310,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_TheScoreShowsAndStoresTheKills()
+    public void TheScoreShowsAndStoresTheKills()
     {
         Start(2, 0.02f);
         Run(0.06f);
@@ -322,7 +322,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_TheCameraMovesAndZoomsWithinItsHeights()
+    public void TheCameraMovesAndZoomsWithinItsHeights()
     {
         Start(0);
         var camera = Find<CameraGo>();
@@ -336,7 +336,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_TheJoystickPansTheCameraWithinItsRadius()
+    public void TheJoystickPansTheCameraWithinItsRadius()
     {
         Start(0);
         Engine.Frame(Step);
