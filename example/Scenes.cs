@@ -45,7 +45,7 @@ public static class Scenes
         // Tiles 1 to 9 from the top left, 8 units apart, inside the path.
         var buildEffect = Make("BuildEffect", prefabs, default);
         var tiles = new MapCube[9];
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < tiles.Length; i++)
         {
             var tile = Make("MapCube" + (i + 1), null, new Vector3(i % 3 * 8 - 8, 0, 8 - i / 3 * 8), typeof(BoxCollider), typeof(Renderer), typeof(MapCube));
             tile.layer = LayerMask.NameToLayer("MapCube");
