@@ -1,4 +1,4 @@
-using System.Collections.Generic;using UnityEngine;
+using UnityEngine;
 
 /// <summary>
 /// Empty component. It adds no behaviour.
